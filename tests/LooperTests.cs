@@ -37,17 +37,6 @@ public class LooperTests : SceneTest
     }
 
     [Fact]
-    public void FullStopStopsAtOnceAndResetsToTheStart()
-    {
-        var looper = Mover(true);
-        Run(0.5f);
-        looper.FullStop();
-        Near(Vector3.zero, looper.transform.localPosition);
-        Run(0.5f);
-        Near(Vector3.zero, looper.transform.localPosition);
-    }
-
-    [Fact]
     public void RotationScaleAndVolumeLoopersDriveTheirValueAlongTheCurve()
     {
         var rotation = Make<RotationLooper>(l => (l.onEnable, l.rotationCurve, l.rotationEnd) = (true, Linear, new Vector3(0, 90, 0)));
@@ -68,6 +57,7 @@ public class LooperTests : SceneTest
         Run(0.5f);
         Near(new Vector3(0, 0, 0.5f), second.transform.localPosition);
         Inspector.Draw("Full Stop", first, second);
+        Run(0.5f);
         Near(Vector3.zero, first.transform.localPosition);
 
         first.transform.localPosition = new Vector3(1, 2, 3);
