@@ -90,7 +90,7 @@ namespace UnityEngine
             c.gameObject = this;
             foreach (var f in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance))
             {
-                if (f.GetValue(c) == null && f.FieldType.IsSerializable && f.FieldType.GetConstructor(Type.EmptyTypes) != null)
+                if (f.GetValue(c) == null && f.FieldType.IsDefined(typeof(SerializableAttribute), false) && f.FieldType.GetConstructor(Type.EmptyTypes) != null)
                     f.SetValue(c, Activator.CreateInstance(f.FieldType));
             }
             components.Add(c);
