@@ -43,9 +43,9 @@ public class AlphaPopper2 : MonoBehaviour {
 
 	void Awake()
 	{
-		// skipFirst suppresses only the first of Awake or OnEnable to run, and that is normally
-		// Awake, so onEnable still plays on the first enable.
-		if (skipFirst) {
+		// skipFirst suppresses only the first pop of Awake or OnEnable; Awake uses it up only when
+		// onAwake is set, so with onEnable alone the first enable is skipped.
+		if (onAwake && skipFirst) {
 			skipFirst = false;
 			return;
 		}

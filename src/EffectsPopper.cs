@@ -44,8 +44,7 @@ public class EffectsPopper : MonoBehaviour {
 	{
 		if (onAwake)
 		{
-			// skipFirst is consumed only when the matching flag is set, unlike the other poppers,
-			// which consume it in Awake regardless of onAwake.
+			// skipFirst is consumed only when the matching flag is set.
 			if (skipFirst) {
 				skipFirst = false;
 				return;

@@ -29,8 +29,8 @@ public class Follow : MonoBehaviour {
             return;
 
 		// The offset is expressed in the parent's space, so it scales and rotates with the parent;
-		// this needs a parent transform.
-		var result = toFollow.position + transform.parent.TransformVector(offset);
+		// at the scene root it is taken in world space.
+		var result = toFollow.position + (transform.parent ? transform.parent.TransformVector(offset) : offset);
 
 		// Axes that are not followed keep this object's current world coordinate.
 		if (!followX)

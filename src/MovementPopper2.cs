@@ -104,7 +104,7 @@ public class MovementPopper2 : MonoBehaviour {
 
 	void Awake()
 	{
-		if (skipFirst) {
+		if (onAwake && skipFirst) {
 			skipFirst = false;
 			return;
 		}

@@ -63,14 +63,15 @@ public class PopperTests : SceneTest
     }
 
     [Fact]
-    public void AlphaPopper2SkipFirstIsUsedUpByAwakeSoOnEnableStillPlays()
+    public void AlphaPopper2SkipFirstSkipsTheFirstPopOfAwakeOrEnable()
     {
         var onAwake = AlphaPopper(p => (p.image, p.onAwake, p.skipFirst) = (p.gameObject.AddComponent<Image>(), true, true));
         var onEnable = AlphaPopper(p => (p.image, p.onEnable, p.skipFirst) = (p.gameObject.AddComponent<Image>(), true, true));
         onAwake.image.color = onAwake.image.color.seta(0.3f);
+        onEnable.image.color = onEnable.image.color.seta(0.3f);
         Run(0.5f);
         Assert.Equal(0.3f, onAwake.image.color.a, 3);
-        Assert.Equal(0.5f, onEnable.image.color.a, 3);
+        Assert.Equal(0.3f, onEnable.image.color.a, 3);
     }
 
     [Fact]
@@ -191,5 +192,8 @@ public class PopperTests : SceneTest
         target.position = new Vector3(5, 1, 0);
         Host.Frame(0.25f);
         Near(new Vector3(5, 3, 10), follow.transform.position);
+
+        var atRoot = Make<Follow>(f => (f.toFollow, f.offset) = (target, new Vector3(1, 0, 0)));
+        Near(new Vector3(6, 1, 0), atRoot.transform.position);
     }
 }
