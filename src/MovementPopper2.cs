@@ -142,8 +142,7 @@ public class MovementPopper2 : MonoBehaviour {
 	{
 		// Places the object at fwStart before the delay, so it waits at the start point rather
 		// than where it was.
-		Vector3 result = fwStart;
-		transform.localPosition = result;
+		transform.localPosition = fwStart;
 		float delay = fwDelay + transform.GetSiblingIndex() * fwChildDelay;
 		yield return new WaitForSeconds(delay);
 		time = 0;
@@ -152,8 +151,7 @@ public class MovementPopper2 : MonoBehaviour {
 		while (time <= fwDuration) {
 			time += Time.deltaTime;
 			float percent = time / fwDuration;
-			result = fwStart.lerp(fwEnd, fwCurve.Evaluate(percent));
-			transform.localPosition = result;
+			transform.localPosition = fwStart.lerp(fwEnd, fwCurve.Evaluate(percent));
 			yield return null;
 		}
 	}
@@ -169,8 +167,7 @@ public class MovementPopper2 : MonoBehaviour {
 		while (time >= 0) {
 			time -= Time.deltaTime;
 			float percent = (rvDuration-time) / rvDuration;
-			var result = rvStart.lerp(rvEnd, rvCurve.Evaluate(percent));
-			transform.localPosition = result;
+			transform.localPosition = rvStart.lerp(rvEnd, rvCurve.Evaluate(percent));
 			yield return null;
 		}
 	}
